@@ -157,7 +157,7 @@ namespace UnityEngine
 
 		public void StartCoroutine(IEnumerator routine)
 		{
-			PlayerLoop.StartCoroutine(routine, Time.frameCount);
+			PlayerLoop.StartCoroutine(routine);
 		}
 
 		public void StartCoroutine(string methodName)
@@ -382,12 +382,12 @@ namespace UnityEngine
 		}
 
 		// Runs the routine up to its first yield; it then waits a frame, or its WaitForSeconds.
-		internal static void StartCoroutine(IEnumerator routine, int frame)
+		internal static void StartCoroutine(IEnumerator routine)
 		{
 			if (routine != null && routine.MoveNext())
 			{
 				WaitForSeconds wait = routine.Current as WaitForSeconds;
-				coroutines.Add((routine, frame, Time.time + (wait == null ? 0f : wait.seconds)));
+				coroutines.Add((routine, Time.frameCount, Time.time + (wait == null ? 0f : wait.seconds)));
 			}
 		}
 
@@ -405,7 +405,7 @@ namespace UnityEngine
 				if (waiting.frame < Time.frameCount && waiting.time <= Time.time)
 				{
 					coroutines.Remove(waiting);
-					StartCoroutine(waiting.routine, Time.frameCount);
+					StartCoroutine(waiting.routine);
 				}
 			}
 			Send("LateUpdate");
