@@ -263,11 +263,11 @@ public class mainController : MonoBehaviour
 		menu2.SetActive(true);
 
 		// Refreshes the price, preview image and buy/select state for the current outfit before
-		// Jan's button tween is paused.
+		// the chosen character's button tween is paused.
 		ChangePriceBImageAndBuyButton();
 
-		// pause the Jan tween
-			StartCoroutine(pauseButtonTweening(Char1Button.gameObject));
+		// pause the chosen character's tween
+			StartCoroutine(pauseButtonTweening(janSelected ? Char1Button.gameObject : Char2Button.gameObject));
 
 		#region Audio
 		shopAudioPlayer.clip = click;
