@@ -101,8 +101,8 @@ public class mainController : MonoBehaviour
 	/// </summary>
 	void Awake()
 	{
-		LeanTween.LISTENERS_MAX = 42;
-		LeanTween.EVENTS_MAX = 6;
+		LeanTween.LISTENERS_MAX = Constants.LISTENERS_MAX;
+		LeanTween.EVENTS_MAX = Constants.EVENTS_MAX;
 	}
 
 	// Use this for initialization
@@ -130,18 +130,15 @@ public class mainController : MonoBehaviour
 		}
 
 		#region Power Up Texts
-		// The key suffixes 1, 0 and 3 must equal the (int) casts of Ghost, Magnetism and Fly used
-		// in upgradePowers. Otherwise this screen reads different keys from the ones purchases
-		// write.
-		int level = PlayerPrefs.GetInt("powerLevel"+1,0);
+		int level = PlayerPrefs.GetInt("powerLevel"+(int)PowerupsMainControllerCS.PowerUps.Ghost,0);
 		// Example: at level 2 the text reads "from 20 to 25 sec".
 		shieldQuantity.text = "increase the duration \n of  powerup from \n" + getTimeBosters(false, level) + " to " + getTimeBosters(true, level) + " sec";
 
 
-		int level1 = PlayerPrefs.GetInt("powerLevel"+0,0);
+		int level1 = PlayerPrefs.GetInt("powerLevel"+(int)PowerupsMainControllerCS.PowerUps.Magnetism,0);
 		magnetQuantity.text = "increase the duration \n of  powerup from \n" + getTimeBosters(false, level1) + " to " + getTimeBosters(true, level1) + " sec";
 
-		int level2 = PlayerPrefs.GetInt("powerLevel"+3,0);
+		int level2 = PlayerPrefs.GetInt("powerLevel"+(int)PowerupsMainControllerCS.PowerUps.Fly,0);
 		rocketQuantity.text = "increase the duration \n of  powerup from \n" + getTimeBosters(false, level2) + " to " + getTimeBosters(true, level2) + " sec";
 
 		// To show price
@@ -153,7 +150,7 @@ public class mainController : MonoBehaviour
 		#region Power Up Buy buttons
 		// shield max level
 
-		if(PlayerPrefs.GetInt("powerLevelMax" + 1).ToString()!= "0")
+		if(PlayerPrefs.GetInt("powerLevelMax" + (int)PowerupsMainControllerCS.PowerUps.Ghost).ToString()!= "0")
 		{
 			shieldQuantity.text = "Max Limit Reached.";
 			shieldTotPrice.GetComponent<Text>().text = "0";
@@ -163,7 +160,7 @@ public class mainController : MonoBehaviour
 			StartCoroutine(pauseButtonTweening(shieldBuyBtn));
 		}
 
-		if(PlayerPrefs.GetInt("powerLevelMax" + 0).ToString()!= "0")
+		if(PlayerPrefs.GetInt("powerLevelMax" + (int)PowerupsMainControllerCS.PowerUps.Magnetism).ToString()!= "0")
 		{
 			magnetBuyBtn.GetComponent<Button>().interactable = false;
 			StartCoroutine(pauseButtonTweening(magnetBuyBtn));
@@ -171,7 +168,7 @@ public class mainController : MonoBehaviour
 			magnetTotPrice.GetComponent<Text>().text = "0";
 		}
 
-		if(PlayerPrefs.GetInt("powerLevelMax" + 3).ToString()!= "0")
+		if(PlayerPrefs.GetInt("powerLevelMax" + (int)PowerupsMainControllerCS.PowerUps.Fly).ToString()!= "0")
 		{
 			flyBuyBtn.GetComponent<Button>().interactable = false;
 			StartCoroutine(pauseButtonTweening(flyBuyBtn));
@@ -549,19 +546,19 @@ public class mainController : MonoBehaviour
 	{
 		if(blueButtonSelected && janSelected)
 		{
-			DoShirtPurchase(0);
+			DoShirtPurchase((int)Constants.Price.JanBlue);
 		}
 		else if(blueButtonSelected && !janSelected)
 		{
-			DoShirtPurchase(2000);
+			DoShirtPurchase((int)Constants.Price.MurdBlue);
 		}
 		else if(!blueButtonSelected && janSelected)
 		{
-			DoShirtPurchase(1500);
+			DoShirtPurchase((int)Constants.Price.JanGreen);
 		}
 		else if(!blueButtonSelected && !janSelected)
 		{
-			DoShirtPurchase(2500);
+			DoShirtPurchase((int)Constants.Price.MurdRed);
 		}
 	}
 
@@ -803,7 +800,7 @@ public class mainController : MonoBehaviour
 	{
 		if(blueButtonSelected && janSelected)
 		{
-			shirtPrice.text = "" + 0;
+			shirtPrice.text = "" + (int)Constants.Price.JanBlue;
 
 			Char1BigImageBlue.SetActive(true);
 			Char1BigImageGreen.SetActive(false);
@@ -833,7 +830,7 @@ public class mainController : MonoBehaviour
 		}
 		else if(blueButtonSelected && !janSelected)
 		{
-			shirtPrice.text = "" + 2000;
+			shirtPrice.text = "" + (int)Constants.Price.MurdBlue;
 
 			Char1BigImageBlue.SetActive(false);
 			Char1BigImageGreen.SetActive(false);
@@ -864,7 +861,7 @@ public class mainController : MonoBehaviour
 		}
 		else if(!blueButtonSelected && janSelected)
 		{
-			shirtPrice.text = "" + 1500;
+			shirtPrice.text = "" + (int)Constants.Price.JanGreen;
 
 			Char1BigImageBlue.SetActive(false);
 			Char1BigImageGreen.SetActive(true);
@@ -895,7 +892,7 @@ public class mainController : MonoBehaviour
 		}
 		else if(!blueButtonSelected && !janSelected)
 		{
-			shirtPrice.text = "" + 2500;
+			shirtPrice.text = "" + (int)Constants.Price.MurdRed;
 
 			Char1BigImageBlue.SetActive(false);
 			Char1BigImageGreen.SetActive(false);
