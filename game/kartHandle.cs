@@ -15,7 +15,7 @@ public class kartHandle : MonoBehaviour
 	private void Start()
 	{
 		this.tPlayer = GameObject.Find("Player").transform;
-		this.anim = (Animator)this.animatorObject.GetComponent(typeof(Animator));
+		this.anim = this.animatorObject.GetComponent<Animator>();
 	}
 
 	private void Update()

@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public class levelBar : MonoBehaviour
@@ -65,7 +64,7 @@ public class levelBar : MonoBehaviour
 				if (!this.isScoreSet)
 				{
 					float @float = PlayerPrefs.GetFloat(Constants.currencyKey, 0f);
-					@float += (float)PowerupsMainControllerCS.iCurrencyUnits;
+					@float += PowerupsMainControllerCS.iCurrencyUnits;
 					Debug.Log("*** Total Coins " + @float);
 					PlayerPrefs.SetFloat(Constants.currencyKey, @float);
 					PlayerPrefs.Save();
@@ -83,13 +82,13 @@ public class levelBar : MonoBehaviour
 						if (GooglePlayConnection.instance.IsConnected)
 						{
 							this.isLBShow = true;
-							GooglePlayManager.ActionScoreSubmited += new Action<GP_LeaderboardResult>(this.OnScoreSubmited);
+							GooglePlayManager.ActionScoreSubmited += this.OnScoreSubmited;
 							GooglePlayManager.Instance.SubmitScore("leaderboard_best_scores", PlayerPrefs.GetInt("scoreToPost", 0));
 						}
 						else
 						{
 							this.isLBShow = true;
-							GooglePlayConnection.ActionConnectionResultReceived += new Action<GooglePlayConnectionResult>(this.ActionConnectionResultReceived);
+							GooglePlayConnection.ActionConnectionResultReceived += this.ActionConnectionResultReceived;
 							GooglePlayConnection.Instance.Connect();
 						}
 					}
@@ -110,10 +109,10 @@ public class levelBar : MonoBehaviour
 				GUI.DrawTexture(rect, this.scoreBg, ScaleMode.StretchToFill, true);
 				// Font size follows screen width: fontSize 0.05 on a 1080-pixel-wide screen gives
 				// 54.
-				this.style.fontSize = (int)(this.fontSize * (float)Screen.width);
+				this.style.fontSize = (int)(this.fontSize * Screen.width);
 				this.style.fontStyle = FontStyle.Normal;
 				this.style2.fontStyle = FontStyle.Normal;
-				this.style2.fontSize = (int)(this.fontSize * (float)Screen.width * 0.7f);
+				this.style2.fontSize = (int)(this.fontSize * Screen.width * 0.7f);
 				GUI.Button(rect2, string.Empty + (int)PlayerPrefs.GetFloat(Constants.currencyKey, 0f), this.style2);
 				GUI.Button(rect3, "Score", this.style);
 				GUI.Button(rect4, string.Empty + InGameScriptCS.iLevelScore, this.style);
@@ -138,7 +137,7 @@ public class levelBar : MonoBehaviour
 		{
 			Rect position = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 120f, this.levelScreenPos, 200f, 60f));
 			GUI.DrawTexture(position, this.levelBack, ScaleMode.StretchToFill, true);
-			this.style.fontSize = (int)(this.fontSize * (float)Screen.width);
+			this.style.fontSize = (int)(this.fontSize * Screen.width);
 			if (GUI.Button(position, "Level " + this.currentLevel, this.style))
 			{
 			}
@@ -154,7 +153,7 @@ public class levelBar : MonoBehaviour
 			}
 		}
 		// Past levelBackAnimationTime calls the banner starts sliding back up.
-		if ((float)this.currentScreenTime > this.levelBackAnimationTime)
+		if (this.currentScreenTime > this.levelBackAnimationTime)
 		{
 			this.isAniBack = true;
 		}
@@ -174,13 +173,13 @@ public class levelBar : MonoBehaviour
 	private void ActionConnectionResultReceived(GooglePlayConnectionResult result)
 	{
 		// Unsubscribing first means one connection result triggers at most one submit.
-		GooglePlayConnection.ActionConnectionResultReceived -= new Action<GooglePlayConnectionResult>(this.ActionConnectionResultReceived);
+		GooglePlayConnection.ActionConnectionResultReceived -= this.ActionConnectionResultReceived;
 		if (result.IsSuccess)
 		{
 			Debug.Log("Connected!");
 			if (this.isLBShow)
 			{
-				GooglePlayManager.ActionScoreSubmited += new Action<GP_LeaderboardResult>(this.OnScoreSubmited);
+				GooglePlayManager.ActionScoreSubmited += this.OnScoreSubmited;
 				GooglePlayManager.Instance.SubmitScore("leaderboard_best_scores", PlayerPrefs.GetInt("scoreToPost", 0));
 			}
 		}
@@ -194,7 +193,7 @@ public class levelBar : MonoBehaviour
 	{
 		// Unsubscribing keeps later submits from reopening the leaderboard, and isLBShow limits it
 		// to one showing.
-		GooglePlayManager.ActionScoreSubmited -= new Action<GP_LeaderboardResult>(this.OnScoreSubmited);
+		GooglePlayManager.ActionScoreSubmited -= this.OnScoreSubmited;
 		string message = result.Message;
 		Debug.Log("Score Submit Result for leaderboard  :" + message);
 		if (this.isLBShow)
