@@ -138,9 +138,7 @@ public class levelBar : MonoBehaviour
 			Rect position = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 120f, this.levelScreenPos, 200f, 60f));
 			GUI.DrawTexture(position, this.levelBack, ScaleMode.StretchToFill, true);
 			this.style.fontSize = (int)(this.fontSize * Screen.width);
-			if (GUI.Button(position, "Level " + this.currentLevel, this.style))
-			{
-			}
+			GUI.Button(position, "Level " + this.currentLevel, this.style);
 			if (this.isAniBack)
 			{
 				this.levelScreenPos -= this.levelScreenAnimationTime;
@@ -194,8 +192,7 @@ public class levelBar : MonoBehaviour
 		// Unsubscribing keeps later submits from reopening the leaderboard, and isLBShow limits it
 		// to one showing.
 		GooglePlayManager.ActionScoreSubmited -= this.OnScoreSubmited;
-		string message = result.Message;
-		Debug.Log("Score Submit Result for leaderboard  :" + message);
+		Debug.Log("Score Submit Result for leaderboard  :" + result.Message);
 		if (this.isLBShow)
 		{
 			this.isLBShow = false;

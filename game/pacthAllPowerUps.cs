@@ -36,11 +36,9 @@ public class pacthAllPowerUps : MonoBehaviour
 
 	private IEnumerator disableOnStart()
 	{
-		GameObject[] array = this.powerUps;
-		for (int i = 0; i < array.Length; i++)
+		foreach (GameObject powerUp in this.powerUps)
 		{
-			GameObject gameObject = array[i];
-			gameObject.SetActive(false);
+			powerUp.SetActive(false);
 		}
 		return null;
 	}

@@ -14,13 +14,8 @@ public class recAdjust : MonoBehaviour
 	/// </summary>
 	public static Rect ResizeGUI(Rect _rect)
 	{
-		float width = _rect.width / recAdjust.native_width;
-		float num = width * (float)Screen.width;
-		float width2 = _rect.height / recAdjust.native_height;
-		float num2 = width2 * (float)Screen.height;
-		float num3 = _rect.x / recAdjust.native_width * (float)Screen.width;
-		float num4 = _rect.y / recAdjust.native_height * (float)Screen.height;
-		return new Rect(num3, num4, num, num2);
+		return new Rect(_rect.x / recAdjust.native_width * Screen.width, _rect.y / recAdjust.native_height * Screen.height,
+			_rect.width / recAdjust.native_width * Screen.width, _rect.height / recAdjust.native_height * Screen.height);
 	}
 
 	private void Update()
