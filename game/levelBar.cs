@@ -63,10 +63,10 @@ public class levelBar : MonoBehaviour
 				// added to the saved total only once per game over.
 				if (!this.isScoreSet)
 				{
-					float @float = PlayerPrefs.GetFloat(Constants.currencyKey, 0f);
-					@float += PowerupsMainControllerCS.iCurrencyUnits;
-					Debug.Log("*** Total Coins " + @float);
-					PlayerPrefs.SetFloat(Constants.currencyKey, @float);
+					float totalCoins = PlayerPrefs.GetFloat(Constants.currencyKey, 0f);
+					totalCoins += PowerupsMainControllerCS.iCurrencyUnits;
+					Debug.Log("*** Total Coins " + totalCoins);
+					PlayerPrefs.SetFloat(Constants.currencyKey, totalCoins);
 					PlayerPrefs.Save();
 					// The else branch lowers scoreToPost to the current score, so this compares
 					// against the last run's score; topScore alone keeps the best.
@@ -100,24 +100,24 @@ public class levelBar : MonoBehaviour
 				}
 				// Rects are given in the 480x800 design space and scaled to the screen by
 				// ResizeGUI.
-				Rect rect = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 230f, 120f, 460f, 406f));
-				Rect rect2 = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 86f, 198f, 400f, 250f));
-				Rect rect3 = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 200f - 70f, 288f, 400f, 250f));
-				Rect rect4 = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 200f + 50f, 288f, 400f, 250f));
-				Rect rect5 = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 200f - 70f, 326f, 400f, 250f));
-				Rect rect6 = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 200f + 50f, 326f, 400f, 250f));
-				GUI.DrawTexture(rect, this.scoreBg, ScaleMode.StretchToFill, true);
+				Rect panelRect = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 230f, 120f, 460f, 406f));
+				Rect totalCoinsRect = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 86f, 198f, 400f, 250f));
+				Rect scoreLabelRect = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 200f - 70f, 288f, 400f, 250f));
+				Rect scoreRect = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 200f + 50f, 288f, 400f, 250f));
+				Rect coinsLabelRect = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 200f - 70f, 326f, 400f, 250f));
+				Rect coinsRect = recAdjust.ResizeGUI(new Rect(recAdjust.native_width / 2f - 200f + 50f, 326f, 400f, 250f));
+				GUI.DrawTexture(panelRect, this.scoreBg, ScaleMode.StretchToFill, true);
 				// Font size follows screen width: fontSize 0.05 on a 1080-pixel-wide screen gives
 				// 54.
 				this.style.fontSize = (int)(this.fontSize * Screen.width);
 				this.style.fontStyle = FontStyle.Normal;
 				this.style2.fontStyle = FontStyle.Normal;
 				this.style2.fontSize = (int)(this.fontSize * Screen.width * 0.7f);
-				GUI.Button(rect2, string.Empty + (int)PlayerPrefs.GetFloat(Constants.currencyKey, 0f), this.style2);
-				GUI.Button(rect3, "Score", this.style);
-				GUI.Button(rect4, string.Empty + InGameScriptCS.iLevelScore, this.style);
-				GUI.Button(rect5, "Coins", this.style);
-				GUI.Button(rect6, string.Empty + PowerupsMainControllerCS.iCurrencyUnits, this.style);
+				GUI.Button(totalCoinsRect, string.Empty + (int)PlayerPrefs.GetFloat(Constants.currencyKey, 0f), this.style2);
+				GUI.Button(scoreLabelRect, "Score", this.style);
+				GUI.Button(scoreRect, string.Empty + InGameScriptCS.iLevelScore, this.style);
+				GUI.Button(coinsLabelRect, "Coins", this.style);
+				GUI.Button(coinsRect, string.Empty + PowerupsMainControllerCS.iCurrencyUnits, this.style);
 			}
 			return;
 		}

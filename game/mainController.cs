@@ -81,7 +81,7 @@ public class mainController : MonoBehaviour
 
 	public AudioSource shopAudioPlayer;
 
-	int tempInt;
+	int cachedBalance;
 	public Text totalCoinsText;
 
 	PowerupsMainControllerCS powerUpMainCont;
@@ -114,11 +114,11 @@ public class mainController : MonoBehaviour
 
 		// The balance is stored as a float but cached here as a whole number. Later purchases
 		// compare prices against this cached value.
-		tempInt = (int)PlayerPrefs.GetFloat(Constants.currencyKey);
-		Debug.Log(tempInt.ToString());
+		cachedBalance = (int)PlayerPrefs.GetFloat(Constants.currencyKey);
+		Debug.Log(cachedBalance.ToString());
 
-		currentCurr1.text = "" + tempInt;
-		currentCurr2.text = "" + tempInt;
+		currentCurr1.text = "" + cachedBalance;
+		currentCurr2.text = "" + cachedBalance;
 
 		// select jan blue at the first run of the app
 		if((("" + Constants.CharTypeState.Select) != PlayerPrefs.GetString((""+Constants.CharacterType.JanBlue), (""+Constants.CharTypeState.Buy))))
@@ -130,21 +130,21 @@ public class mainController : MonoBehaviour
 		}
 
 		#region Power Up Texts
-		int level = PlayerPrefs.GetInt("powerLevel"+(int)PowerupsMainControllerCS.PowerUps.Ghost,0);
+		int shieldLevel = PlayerPrefs.GetInt("powerLevel"+(int)PowerupsMainControllerCS.PowerUps.Ghost,0);
 		// Example: at level 2 the text reads "from 20 to 25 sec".
-		shieldQuantity.text = "increase the duration \n of  powerup from \n" + getTimeBosters(false, level) + " to " + getTimeBosters(true, level) + " sec";
+		shieldQuantity.text = "increase the duration \n of  powerup from \n" + getTimeBosters(false, shieldLevel) + " to " + getTimeBosters(true, shieldLevel) + " sec";
 
 
-		int level1 = PlayerPrefs.GetInt("powerLevel"+(int)PowerupsMainControllerCS.PowerUps.Magnetism,0);
-		magnetQuantity.text = "increase the duration \n of  powerup from \n" + getTimeBosters(false, level1) + " to " + getTimeBosters(true, level1) + " sec";
+		int magnetLevel = PlayerPrefs.GetInt("powerLevel"+(int)PowerupsMainControllerCS.PowerUps.Magnetism,0);
+		magnetQuantity.text = "increase the duration \n of  powerup from \n" + getTimeBosters(false, magnetLevel) + " to " + getTimeBosters(true, magnetLevel) + " sec";
 
-		int level2 = PlayerPrefs.GetInt("powerLevel"+(int)PowerupsMainControllerCS.PowerUps.Fly,0);
-		rocketQuantity.text = "increase the duration \n of  powerup from \n" + getTimeBosters(false, level2) + " to " + getTimeBosters(true, level2) + " sec";
+		int rocketLevel = PlayerPrefs.GetInt("powerLevel"+(int)PowerupsMainControllerCS.PowerUps.Fly,0);
+		rocketQuantity.text = "increase the duration \n of  powerup from \n" + getTimeBosters(false, rocketLevel) + " to " + getTimeBosters(true, rocketLevel) + " sec";
 
 		// To show price
-		shieldTotPrice.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpShield[level];
-		magnetTotPrice.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpMagnet[level1];
-		flyTotPrice.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpRocket[level2];
+		shieldTotPrice.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpShield[shieldLevel];
+		magnetTotPrice.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpMagnet[magnetLevel];
+		flyTotPrice.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpRocket[rocketLevel];
 		#endregion Power Up Texts
 
 		#region Power Up Buy buttons
@@ -418,31 +418,31 @@ public class mainController : MonoBehaviour
 
 			// The price is checked against the cached balance, not a fresh read. Both this check
 			// and the max flag must pass before anything is charged.
-			if (tempInt >= tempPrice && level <= 3)
+			if (cachedBalance >= tempPrice && level <= 3)
 			{
 				if (PlayerPrefs.GetInt("powerLevelMax" + (int)powerType).ToString() == "0")
 				{
 
-					float temp5 = PlayerPrefs.GetFloat(Constants.currencyKey);
-					temp5 -= tempPrice;
+					float savedBalance = PlayerPrefs.GetFloat(Constants.currencyKey);
+					savedBalance -= tempPrice;
 					// The cached balance is truncated to a whole number, while the saved value
 					// keeps the float.
-					tempInt = (int)temp5;
+					cachedBalance = (int)savedBalance;
 
-					PlayerPrefs.SetFloat(Constants.currencyKey, temp5);
+					PlayerPrefs.SetFloat(Constants.currencyKey, savedBalance);
 
-					int level2 = (level + 1);
+					int newLevel = (level + 1);
 					// The stored level never exceeds 3, so the price tables are never indexed past
 					// 3.
-					level2 = level2 > 3 ? 3 : level2;
+					newLevel = newLevel > 3 ? 3 : newLevel;
 
-					PlayerPrefs.SetInt("powerLevel" + (int)powerType, level2);
+					PlayerPrefs.SetInt("powerLevel" + (int)powerType, newLevel);
 					// Passes 5, the same step of seconds per level that getTimeBosters uses.
 					powerUpMainCont.upgradePowerup(powerType, 5);
 
 					// To change the Current Balance
-					currentCurr1.text = "" + temp5;
-					currentCurr2.text = "" + temp5;
+					currentCurr1.text = "" + savedBalance;
+					currentCurr2.text = "" + savedBalance;
 
 					totalCoinsText.text = "" + (int)PlayerPrefs.GetFloat(Constants.currencyKey, 0);
 
@@ -450,14 +450,14 @@ public class mainController : MonoBehaviour
 					shopAudioPlayer.Play();
 
 					// To change the Text and Price
-					txt.text = "increase the duration \n of  powerup from \n" + getTimeBosters(false, level2) + " to " + getTimeBosters(true, level2) + " sec";
+					txt.text = "increase the duration \n of  powerup from \n" + getTimeBosters(false, newLevel) + " to " + getTimeBosters(true, newLevel) + " sec";
 
 					if (powerType == PowerupsMainControllerCS.PowerUps.Ghost)
-						price.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpShield[level2];
+						price.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpShield[newLevel];
 					if (powerType == PowerupsMainControllerCS.PowerUps.Magnetism)
-						price.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpMagnet[level2];
+						price.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpMagnet[newLevel];
 					if (powerType == PowerupsMainControllerCS.PowerUps.Fly)
-						price.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpRocket[level2];
+						price.GetComponent<Text>().text = "" + Constants.timeUpgradePowerUpRocket[newLevel];
 
 					// set buy button to be non interactable
 					if (level >= 3)
@@ -484,11 +484,11 @@ public class mainController : MonoBehaviour
 			else
 			{
 				//Error
-				if (tempInt < tempPrice)
+				if (cachedBalance < tempPrice)
 				{
 					// Shows the shortfall. Example: a price of 300 with a balance of 120 reports
 					// 180 more coins.
-					showNoEnoughCoinsErrorPopup((int)tempPrice-tempInt);
+					showNoEnoughCoinsErrorPopup((int)tempPrice-cachedBalance);
 				}
 				else if (level >= 4)
 				{
@@ -570,15 +570,15 @@ public class mainController : MonoBehaviour
 	{
 		if (menu2.activeInHierarchy)
 		{
-			tempInt = (int)PlayerPrefs.GetFloat (Constants.currencyKey, 0f);
+			cachedBalance = (int)PlayerPrefs.GetFloat (Constants.currencyKey, 0f);
 			
-			if (tempInt >= itemPrice)
+			if (cachedBalance >= itemPrice)
 			{
-				tempInt -= itemPrice;
-				PlayerPrefs.SetFloat (Constants.currencyKey, tempInt);
+				cachedBalance -= itemPrice;
+				PlayerPrefs.SetFloat (Constants.currencyKey, cachedBalance);
 
-				currentCurr1.text = "" + tempInt;
-				currentCurr2.text = "" + tempInt;
+				currentCurr1.text = "" + cachedBalance;
+				currentCurr2.text = "" + cachedBalance;
 
 				totalCoinsText.text = "" + (int)PlayerPrefs.GetFloat(Constants.currencyKey, 0);
 
@@ -591,7 +591,7 @@ public class mainController : MonoBehaviour
 			else
 			{
 				//Error
-				showNoEnoughCoinsErrorPopup(itemPrice-tempInt);
+				showNoEnoughCoinsErrorPopup(itemPrice-cachedBalance);
 			}
 		}
 	}

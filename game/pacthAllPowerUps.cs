@@ -67,8 +67,8 @@ public class pacthAllPowerUps : MonoBehaviour
 		// active, and the count then restarts.
 		if (recAdjust.currentTim > this.timeLimit && !PowerupScriptCS.IsPowerUp && !this.isPowerSet)
 		{
-			int num = UnityEngine.Random.Range(0, this.powerUps.Length);
-			this.powerUps[num].SetActive(true);
+			int index = UnityEngine.Random.Range(0, this.powerUps.Length);
+			this.powerUps[index].SetActive(true);
 			this.isPowerSet = true;
 			recAdjust.currentTim = 0;
 		}
